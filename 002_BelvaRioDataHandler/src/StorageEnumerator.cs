@@ -1,0 +1,40 @@
+using System.Collections;
+
+namespace BelvaRio.DataHandler
+{
+    /// <summary>
+    /// Presents a Hashtable's key/value entries as StorageItem objects so the collection can be
+    /// enumerated and serialized as items.
+    /// </summary>
+    public class StorageEnumerator : IEnumerator
+    {
+        private IDictionaryEnumerator adpatedEnumerator;
+
+        public StorageEnumerator(IDictionaryEnumerator enumerator)
+        {
+            this.adpatedEnumerator = enumerator;
+        }
+
+        #region IEnumerator Members
+
+        public bool MoveNext()
+        {
+            return adpatedEnumerator.MoveNext();
+        }
+		public void Reset()
+		{
+			adpatedEnumerator.Reset();
+        }
+        public object Current
+        {
+			get
+			{
+				// Each step builds a new StorageItem from the current key and value, so changing
+				// the returned item does not change the table.
+				return new StorageItem((string)adpatedEnumerator.Key, adpatedEnumerator.Value);
+			}
+		}
+
+		#endregion
+	}
+}

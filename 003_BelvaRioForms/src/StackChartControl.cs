@@ -1,0 +1,238 @@
+using System;
+using System.Drawing;
+using System.Collections;
+using System.ComponentModel;
+using System.Windows.Forms;
+using IronPython.Runtime;
+using BelvaRio.DataHandler;
+using DevExpress.XtraCharts;
+using System.Drawing.Imaging;
+using System.IO;
+using DevExpress.XtraCharts.Native;
+
+namespace BelvaRio.Forms
+{
+    /// <summary>
+    /// Summary description for StackChartControl.
+    /// </summary>
+    public class StackChartControl : System.Windows.Forms.UserControl
+    {
+        private DevExpress.XtraCharts.XYDiagram xyDiagram1;
+        private BelvaRio.DataHandler.DataStorage dataobject;
+        private string id;
+        private ContextMenu context;
+        private DevExpress.XtraCharts.ChartControl chartControl1;
+        protected System.Collections.ArrayList items;
+        protected BelvaRio.DataHandler.CurrentLanguageObject internationalization_;
+        private int digits;
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Items must be assigned before the rebuild, which enumerates them. Dataobject is still
+        /// null here, so only an empty chart is built.
+        /// </summary>
+        public StackChartControl(BelvaRio.DataHandler.CurrentLanguageObject inter, ArrayList items, int digits)
+        {
+            this.items = items;
+            this.internationalization_ = inter;
+            this.digits = digits;
+            this.InitializeComponentWithData();
+        }
+
+        /// <summary> 
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose( bool disposing )
+        {
+            if( disposing )
+            {
+                if (components != null) 
+                {
+                    components.Dispose();
+                }
+            }
+            base.Dispose( disposing );
+        }
+
+        public string Id
+        {
+            get
+            {
+                return id;
+            }
+            set
+            {
+                id = value;
+            }
+        }
+        public BelvaRio.DataHandler.DataStorage Dataobject {
+            get {
+                return dataobject;
+            }
+            set {
+                dataobject = value;
+                // Assigning a data object rebuilds the chart at once.
+                this.InitializeComponentWithData();
+            }
+        }
+
+        public BelvaRio.DataHandler.CurrentLanguageObject Internationalization 
+        {
+            get 
+            {
+                return internationalization_;
+            }
+            set 
+            {
+                internationalization_ = value;
+                this.InitializeComponentWithData();
+            }
+        }
+
+        protected void InitializeComponentWithData() 
+        {
+            // Each call discards the previous chart and builds a fresh one, so series from an
+            // earlier data object or language never pile up.
+            this.Controls.Clear();
+            this.InitializeComponent();
+            if (Dataobject != null) 
+            {
+                int series = 0;
+                double max = 0.0;
+                foreach (GraphItem x in this.Items) 
+                {                                        
+                    Hashtable visibleQuestions = x.Visibleonbuttons;
+                    int itemIndex = 0;
+                    ArrayList hideYears = new ArrayList();
+                    if (visibleQuestions.Count > 0)
+                        foreach (string key in visibleQuestions.Keys) 
+                        {                            
+                            // The item is hidden only when an answer is stored under the key and
+                            // differs from the required value. A key with no stored answer leaves
+                            // it visible. Both values must be boxed ints or the cast throws.
+                            if (Dataobject[key] != null 
+                                && (int)Dataobject[key] != (int)visibleQuestions[key]) 
+                            {
+                                hideYears.Add(itemIndex);                            
+                                break;
+                            }
+                        }
+                    // Items whose table has not been stored yet are left out of the chart rather
+                    // than drawn empty.
+                    if (Dataobject[x.Table] != null && !hideYears.Contains(itemIndex)) 
+                    {
+                        Row row = ((Matrix)Dataobject[x.Table])[x.Row];
+                        for (int i = 0; i < row.Count; i++) 
+                        {
+                            // Every cell of the row must be a boxed double or this cast throws.
+                            if ((double)row[i] > max)
+                                max = (double)row[i];
+                        }
+                        MatrixGraphAdapter graphAdapter = new MatrixGraphAdapter(row, Dataobject.StartYear, Dataobject.StopYear,this.internationalization_,x.Start);
+                        Series seriesObject = new Series();
+                        // The series name is looked up in the current language's question table,
+                        // so it changes when Internationalization is reset. Questid must be
+                        // present there.
+                        seriesObject.Name = Internationalization.Questiontable_[x.Questid].ToString();
+                        seriesObject.DataSource = graphAdapter;
+                        seriesObject.ArgumentDataMember = "Year";
+
+                        // Year and Value are bound by name to members of the adapter's records.
+                        seriesObject.ValueDataMembers.AddRange(new string[] { "Value" });
+                        ++series;
+                        seriesObject.ArgumentScaleType = ScaleType.Numerical;
+                        seriesObject.Label.Visible = false;
+                        seriesObject.View = new StackedBarSeriesView();
+                        this.chartControl1.Series.Add(seriesObject);
+                    }
+                    itemIndex++;
+                }
+                // InitializeComponent has just reset precision to 0. The requested digits apply
+                // only when a data object is set.
+                this.xyDiagram1.AxisY.NumericOptions.Precision = digits;
+            }
+        }
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        protected void InitializeComponent()
+        {
+            this.chartControl1 = new DevExpress.XtraCharts.ChartControl();
+
+            this.context = new ContextMenu();
+            this.xyDiagram1 = new DevExpress.XtraCharts.XYDiagram();
+
+            ((System.ComponentModel.ISupportInitialize)(this.chartControl1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.xyDiagram1)).BeginInit();
+            this.SuspendLayout();
+
+            this.xyDiagram1.AxisX.GridSpacingAuto = false;
+            this.xyDiagram1.AxisX.GridSpacing = 5;
+            this.xyDiagram1.Padding.Left = 60;
+            this.xyDiagram1.AxisY.NumericOptions.Format = DevExpress.XtraCharts.NumericFormat.Number;
+            this.xyDiagram1.AxisY.NumericOptions.Precision = 0;
+            AxisRange range = this.xyDiagram1.AxisY.Range;
+
+            this.chartControl1.Diagram = this.xyDiagram1;
+            this.chartControl1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.chartControl1.Location = new System.Drawing.Point(0, 0);
+            this.chartControl1.Name = "chartControl1";
+            this.chartControl1.PaletteName = "Oriel";
+            this.chartControl1.SeriesSerializable = new DevExpress.XtraCharts.Series[0];
+            this.chartControl1.SeriesTemplate.PointOptionsTypeName = "PointOptions";
+            this.chartControl1.Size = new System.Drawing.Size(600, 400);
+            this.chartControl1.TabIndex = 0;
+            context.Popup+= new EventHandler(context_Popup);
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoSize = true;
+            this.ContextMenu = context;
+            this.Controls.Add(this.chartControl1);
+            this.Name = "StackChartControl";
+            this.Size = new System.Drawing.Size(600, 400);
+            ((System.ComponentModel.ISupportInitialize)(this.chartControl1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.xyDiagram1)).EndInit();
+            this.ResumeLayout(false);
+        }
+        void context_Popup(object sender, EventArgs e) 
+        {
+            MenuItem menuItem1 = new MenuItem("&Copy to clipboard");
+            // The menu is rebuilt on every popup, so clearing first avoids duplicate entries.
+            this.context.MenuItems.Clear();
+            menuItem1.Click += new System.EventHandler(this.menuItem1_Click);
+            this.context.MenuItems.Add(menuItem1);
+        }
+        private void menuItem1_Click(object sender, System.EventArgs e)
+        {
+            // Copy to the clip board
+            //get the picture
+            Image image;
+            using (MemoryStream stream = new MemoryStream()) 
+            {
+                this.chartControl1.ExportToImage(stream, ImageFormat.Bmp);
+                image = Image.FromStream(stream);
+            }
+            // Passing true keeps the bitmap on the clipboard after the application exits.
+            Clipboard.SetDataObject(image, true);
+        }
+
+        private void button1_Click(object sender, System.EventArgs e) 
+        {
+            if (this.chartControl1.IsPrintingAvailable) 
+            {
+                FileStream fs = new FileStream("Output.pdf", FileMode.Create);
+                this.chartControl1.ExportToPdf(fs);
+                fs.Close();
+            }
+        }
+
+        public ArrayList Items {
+            get {
+                return items;
+            }
+        }
+        
+    }
+}
