@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Reflection;
 using IronPython.Runtime;
-using BelvaRio.Lists;
-using BelvaRio.Print;
 using BelvaRio.DataHandler;
 using BelvaRio.Forms;
 

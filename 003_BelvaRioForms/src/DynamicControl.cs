@@ -3,6 +3,8 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using IronPython.Runtime;
+using Tuple = IronPython.Runtime.PythonTuple;
+using List = IronPython.Runtime.PythonList;
 using BelvaRio.DataHandler;
 
 namespace BelvaRio.Forms

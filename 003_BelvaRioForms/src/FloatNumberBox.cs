@@ -315,7 +315,7 @@ namespace BelvaRio.Forms
         {
             // The visibility map must be set before InitializeComponent, which reads it to decide
             // whether to build the controls.
-            this.visibleonradiobuttons = DynamicControl.VisibleBasedOnRadioButtons(args1);
+            this.visibleonradiobuttons = this.VisibleBasedOnRadioButtons(args1);
             this.andlike = false;
             this.InitializeComponent();
             this.TextId = text;
@@ -332,7 +332,7 @@ namespace BelvaRio.Forms
         public FloatNumberBox(string id, bool andlike, System.Collections.IEnumerable args1, String text)
             : base(id)
         {
-            this.visibleonradiobuttons = DynamicControl.VisibleBasedOnRadioButtons(args1);
+            this.visibleonradiobuttons = this.VisibleBasedOnRadioButtons(args1);
             // With andlike true, every listed value of every dependence must equal the stored
             // answer, otherwise the widget stays hidden.
             this.andlike = andlike;

@@ -8,7 +8,6 @@ using BelvaRio.DataHandler;
 using DevExpress.XtraCharts;
 using System.Drawing.Imaging;
 using System.IO;
-using DevExpress.XtraCharts.Native;
 
 namespace BelvaRio.Forms
 {
