@@ -30,6 +30,11 @@ namespace SocialProtectionTool
                 // so they precede Application.Run.
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
+                // An exception in an event handler is thrown on out of Application.Run, so that a
+                // script name error reaches the catch below.
+                Application.ThreadException += delegate(object sender, System.Threading.ThreadExceptionEventArgs e) {
+                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.Exception).Throw();
+                };
                 Application.Run(new MainForm());
             }
             catch (PythonNameErrorException aEx) {

@@ -148,8 +148,7 @@ namespace BelvaRio.DataHandler
 		/// <returns>new modified sentence</returns>
 		private String ReplaceText(String unmodified)
 		{
-			// Replace swaps every copy of the matched text, yet only the first baseyear form is
-			// worked out; another form such as a different offset stays as written.
+			// Each baseyear form is worked out in turn, and Replace swaps every copy of it.
 			String result = unmodified;
 			System.Text.RegularExpressions.Regex r;
 			System.Text.RegularExpressions.Regex i;
@@ -157,12 +156,12 @@ namespace BelvaRio.DataHandler
 			i = new System.Text.RegularExpressions.Regex(@"[\$]{attendance}");
 			System.Text.RegularExpressions.MatchCollection m = r.Matches(unmodified);
 			System.Text.RegularExpressions.MatchCollection v = i.Matches(unmodified);
-			if (m.Count > 0)
+			foreach (System.Text.RegularExpressions.Match match in m)
 			{
-				String regMatch = m[0].ToString();
+				String regMatch = match.ToString();
 				if (!regMatch.Contains("+"))
 				{
-					result = result.Replace(m[0].ToString(), this.DataObject.StartYear.ToString());
+					result = result.Replace(regMatch, this.DataObject.StartYear.ToString());
 				}
 				else
 				{
@@ -172,7 +171,7 @@ namespace BelvaRio.DataHandler
 					number = number.Remove(0, 1);
 					number = number.Remove(number.Length-1, 1);
 					int resultingYear = this.DataObject.StartYear + int.Parse(number);
-					result = result.Replace(m[0].ToString(), resultingYear.ToString());
+					result = result.Replace(regMatch, resultingYear.ToString());
 				}
 			}
 

@@ -274,7 +274,8 @@ namespace BelvaRio.Forms
         /// <summary>
         /// Each element must be a Tuple, because Count is read without a null check. (name, int,
         /// string) gets 1 as its last argument. (name, int, string, int) passes that int through.
-        /// (name, int, string, list) gets 1 plus the answers from the list.
+        /// (name, int, string, list) gets 1 plus the answers from the list, and (name, int, string,
+        /// int, list) passes that int through with the answers.
         /// </summary>
         protected ArrayList ToGraphArrayList(IEnumerable items) 
         {
@@ -284,7 +285,7 @@ namespace BelvaRio.Forms
                 Tuple t = obj as Tuple;
                 List l;
                 if (t.Count > 3)
-                    l = t[3] as List;
+                    l = t[t.Count - 1] as List;
                 else
                     l = null;
                 if (t.Count == 4 && l == null)

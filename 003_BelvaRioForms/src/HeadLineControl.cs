@@ -88,7 +88,7 @@ namespace BelvaRio.Forms
             this.intelligentLabel1.Font = new System.Drawing.Font("Microsoft Sans Serif", intelligentLabel1.Textsize, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.intelligentLabel1.AutoSize = true;
             this.intelligentLabel1.TextId = ControlText;
-            this.intelligentLabel1.Location = new System.Drawing.Point(0, -((int)this.intelligentLabel1.Textsize + 3));
+            this.intelligentLabel1.Location = new System.Drawing.Point(0, ((int)this.intelligentLabel1.Textsize + 3));
             this.intelligentLabel1.Name = "intelligentLabel1";
             this.intelligentLabel1.Size = new System.Drawing.Size(3, 13);
             this.intelligentLabel1.TabIndex = 0;

@@ -215,7 +215,7 @@ namespace BelvaRio.Forms
                 image = Image.FromStream(stream);
             }
             // The copied bitmap stays on the clipboard after the application closes.
-            Clipboard.SetDataObject(image, true);
+            Clipboard.SetDataObject(new DataObject(DataFormats.Bitmap, image), true);
         }
 
         private void button1_Click(object sender, System.EventArgs e) 

@@ -214,7 +214,7 @@ namespace BelvaRio.Forms
                 image = Image.FromStream(stream);
             }
             // Passing true keeps the bitmap on the clipboard after the application exits.
-            Clipboard.SetDataObject(image, true);
+            Clipboard.SetDataObject(new DataObject(DataFormats.Bitmap, image), true);
         }
 
         private void button1_Click(object sender, System.EventArgs e) 

@@ -32,5 +32,17 @@ namespace SocialProtectionTool.Tests
             Assert.Null(loaded["result_costs"]);
             Assert.NotNull(data["result_costs"]);
         }
+
+        [Fact]
+        public void LanguageTextsFillInEveryYearAndTheSchoolAge()
+        {
+            string folder = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
+            CurrentLanguageObject language = CurrentLanguageObject.Load(Path.Combine(folder, "lang_en-US.xml"));
+            language.DataObject = new DataStorage(2010, 2040, "Anna", "Testland", "A test", 7);
+
+            Assert.Equal("The population in thousands, from 2010 to 2040.", language.Questiontable_["population_desc"]);
+            Assert.Equal("Children from 7 to 14", language.Questiontable_["pop_school"]);
+            Assert.Equal("Population", language.Questiontable_["tab_population"]);
+        }
     }
 }

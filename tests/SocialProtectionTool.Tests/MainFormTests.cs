@@ -1,5 +1,9 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using BelvaRio.DataHandler;
+using BelvaRio.Forms;
+using DevExpress.XtraCharts;
 using Xunit;
 
 namespace SocialProtectionTool.Tests
@@ -53,6 +57,169 @@ namespace SocialProtectionTool.Tests
             Assert.True(Ui.Field<Panel>(form, "panel4").Visible);
         }
 
+        [Theory]
+        [InlineData("", "7", "Please enter at least dataset name")]
+        [InlineData("20x0", "7", "Please enter a valid value for the baseyear")]
+        [InlineData("2010", "5", "Please enter a valid value for school attendance")]
+        public void StartWithAMistakeWarnsAndStartsNothing(string baseyear, string attendance, string warning)
+        {
+            MainForm form = Ui.Settings(baseyear: baseyear, attendance: attendance);
+            Assert.Contains(warning, Ui.ClickAnswering(form, "StartButton_Click"));
+            Assert.Empty(Ui.TabTexts(form));
+            Assert.Null(Ui.Field<DataStorage>(form, "dataobject"));
+        }
+
+        [Fact]
+        public void StartPlacesTheInputTabsOfTheScript()
+        {
+            MainForm form = Ui.Started(targeted: true);
+
+            Assert.Equal(new[] { "Population", "Economy", "Benefits" }, Ui.TabTexts(form));
+            Assert.True(Ui.Field<Button>(form, "calculate").Visible);
+            Assert.Equal("Testland", Ui.Field<Label>(form, "NameValueLbl").Text);
+            Assert.Equal("2010", Ui.Field<Label>(form, "Baseyear_Lbl").Text);
+            Assert.True(Ui.Shows(form, "The population in thousands, from 2010 to 2040."));
+
+            DataGridView grid = Ui.Find<DataGridView>(form);
+            Assert.Equal(32, grid.ColumnCount);
+            Assert.Equal("2040", grid.Columns[31].HeaderText);
+            Assert.Equal("Children from 7 to 14", grid.Rows[1].Cells[0].Value);
+
+            // A targeted scheme asks for the share of people reached and drops the attendance benefit.
+            Assert.True(Ui.Find<FloatNumberBox>(form, box => box.Id == "poverty_rate").Isvisible);
+            Assert.False(Ui.Find<FloatNumberBox>(form, box => box.Id == "attendance_benefit").Isvisible);
+            Assert.Equal(0, Ui.Field<DataStorage>(form, "dataobject")["basic_settings_30_pre"]);
+        }
+
+        [Fact]
+        public void TheTableShowsThePopulationFormattedAndTakesAnEditedYear()
+        {
+            MainForm form = Ui.Started();
+            DataStorage data = Ui.Field<DataStorage>(form, "dataobject");
+            Matrix population = (Matrix)data["population"];
+            population[0][0] = 12345.6;
+            form.SetDataObjectForAllControls();
+
+            DataGridView grid = Ui.Find<DataGridView>(form);
+            Assert.Equal("12,346", grid.Rows[0].Cells[1].Value);
+            grid.Rows[2].Cells[3].Value = "2,500.5";
+            Assert.Equal(2500.5, population[2][2]);
+            Assert.Equal("2,500", grid.Rows[2].Cells[3].Value);
+            grid.Rows[2].Cells[3].Value = "many";
+            Assert.Equal(2500.5, population[2][2]);
+        }
+
+        [Fact]
+        public void CalculateWithMissingInputMarksItAndCalculatesNothing()
+        {
+            MainForm form = Ui.Started();
+
+            Assert.Contains("Calculation not yet possible", Ui.ClickAnswering(form, "calc_Click"));
+            Assert.True(Ui.Shows(Ui.Find<FloatNumberBox>(form, box => box.Id == "gdp"), "Please insert any value."));
+            Assert.True(Ui.Shows(Ui.Find<RadioButtonControl>(form), "Please fill out this question."));
+            Assert.Equal(new[] { "Population", "Economy", "Benefits" }, Ui.TabTexts(form));
+            Assert.Null(Ui.Field<DataStorage>(form, "dataobject")["result_costs"]);
+        }
+
+        [Fact]
+        public void CalculateCostsAUniversalScheme()
+        {
+            MainForm form = Ui.Started();
+            DataStorage data = Ui.Fill(form);
+            Ui.Click(form, "calc_Click");
+
+            Assert.Equal(new[] { "Costs", "Share of GDP" }, Ui.TabTexts(form));
+            Matrix costs = (Matrix)data["result_costs"];
+            double[] expected = { 48, 200, 20, 42.5, 4.8, 315.3 };
+            for (int row = 0; row < 6; row++) Assert.Equal(expected[row], costs[row][0], 6);
+            Matrix economy = (Matrix)data["result_gdp"];
+            Assert.Equal(1100, economy[0][1], 6);
+            Assert.Equal(315.3 / 1100 * 100, economy[1][1], 6);
+            Assert.Equal("315", Ui.Find<DataGridView>(form).Rows[5].Cells[1].Value);
+        }
+
+        [Fact]
+        public void CalculateCostsATargetedSchemeWithoutTheAttendanceBenefit()
+        {
+            MainForm form = Ui.Started(targeted: true);
+            DataStorage data = Ui.Fill(form);
+            Ui.Click(form, "calc_Click");
+
+            Matrix costs = (Matrix)data["result_costs"];
+            double[] expected = { 12, 200, 0, 42.5, 1.2, 255.7 };
+            for (int row = 0; row < 6; row++) Assert.Equal(expected[row], costs[row][30], 6);
+            Assert.Equal(255.7 / (1000 * System.Math.Pow(1.1, 30)) * 100, ((Matrix)data["result_gdp"])[1][30], 6);
+
+            // The attendance benefit is left out of the table and the stacked chart.
+            Assert.DoesNotContain("School attendance benefit", Ui.Find<DataGridView>(form).Rows.Cast<DataGridViewRow>().Select(row => row.Cells[0].Value));
+            ChartControl stack = Ui.Find<ChartControl>(Ui.Find<StackChartControl>(form));
+            Assert.Equal(new[] { "Cash benefits", "Education", "Health care", "Administration" }, stack.Series.Select(series => series.Name));
+        }
+
+        [Fact]
+        public void ScriptErrorsOfTheCalculationAreReported()
+        {
+            MainForm form = Ui.Started();
+            Ui.Fill(form, olderPeople: -1);
+            string box = Ui.ClickAnswering(form, "calc_Click");
+            Assert.Contains("Error by calculation \nThe population must not be negative.", box);
+
+            form = Ui.Started();
+            Ui.Fill(form, gdp: 0);
+            Assert.Contains("Divide by zero not allowed!", Ui.ClickAnswering(form, "calc_Click"));
+        }
+
+        [Fact]
+        public void GoBackShowsTheInputWithItsValues()
+        {
+            MainForm form = Ui.Started();
+            Ui.Fill(form);
+            Ui.Click(form, "calc_Click");
+            Ui.Click(form, "GoBack_Click");
+
+            Assert.Equal(new[] { "Population", "Economy", "Benefits" }, Ui.TabTexts(form));
+            Assert.Equal("1000", Ui.Find<FloatNumberBox>(form, box => box.Id == "gdp").textBox.Text);
+            Assert.True(Ui.Field<Button>(form, "calculate").Visible);
+        }
+
+        [Fact]
+        public void PropertiesShowTheSettingsAndTakeChangedAnswers()
+        {
+            MainForm form = Ui.Started();
+            Ui.Click(form, "Properties_Click");
+
+            Assert.True(Ui.Field<Panel>(form, "SettingsPanel").Visible);
+            Assert.Equal("Testland", Ui.Field<TextBox>(form, "NameBox").Text);
+            Assert.True(Ui.Field<RadioButton>(form, "cash_uni").Checked);
+            Assert.True(Ui.Field<TextBox>(form, "attendance_box").Visible);
+            Assert.Equal("Show Input data", Ui.Field<Button>(form, "StartButton").Text);
+
+            Ui.Field<RadioButton>(form, "cash_target").Checked = true;
+            Ui.Click(form, "StartButton_Click");
+            Assert.Equal(1, Ui.Field<DataStorage>(form, "dataobject")["basic_settings_56"]);
+            Assert.True(Ui.Find<FloatNumberBox>(form, box => box.Id == "poverty_rate").Isvisible);
+        }
+
+        [Fact]
+        public void NewDataSetAsksToSaveAndEmptiesTheSettings()
+        {
+            MainForm form = Ui.Started();
+            Assert.Contains("Would you like to save it?", Ui.ClickAnswering(form, "newDataSetitem_Click"));
+
+            Assert.Null(Ui.Field<DataStorage>(form, "dataobject"));
+            Assert.True(Ui.Field<Panel>(form, "SettingsPanel").Visible);
+            Assert.Equal("", Ui.Field<TextBox>(form, "NameBox").Text);
+            Assert.Empty(Ui.TabTexts(form));
+        }
+
+        [Fact]
+        public void ClosingAsksOnceToSave()
+        {
+            MainForm form = Ui.Started();
+            Assert.Contains("Would you like to save it?", Ui.ClickAnswering(form, "OnApplicationExit"));
+            Assert.Null(Ui.ClickAnswering(form, "OnApplicationExit"));
+        }
+
         [Fact]
         public void HelpShowsTheDisclaimer()
         {
@@ -62,6 +229,23 @@ namespace SocialProtectionTool.Tests
             Form disclaimer = Application.OpenForms.Cast<Form>().Single(open => open is Disclaimer);
             Assert.Equal("Disclaimer", disclaimer.Text);
             Assert.Contains("without warranty", Ui.Find<Label>(disclaimer).Text);
+        }
+
+        [Fact]
+        public void ResultsCopyToTheClipboard()
+        {
+            MainForm form = Ui.Started();
+            Ui.Fill(form);
+            Ui.Click(form, "calc_Click");
+
+            Ui.Click(Ui.Find<IntelligentDataGrid>(form), "menuItem5_Click");
+            string table = Clipboard.GetText();
+            Assert.StartsWith(" \t2010\t2011", table);
+            Assert.Contains("\nCash benefits\t48\t48\t", table);
+
+            Ui.Click(Ui.Find<IntelligentChartGraphControl>(form), "menuItem1_Click");
+            Assert.True(Clipboard.ContainsImage());
+            Assert.False(Clipboard.ContainsText());
         }
     }
 }

@@ -54,8 +54,8 @@ namespace SocialProtectionTool.Tests
             return shown;
         }
 
-        /// <summary>A shown main window with the settings filled in and Start clicked.</summary>
-        public static MainForm Started(bool targeted = false, string baseyear = "2010", string attendance = "7")
+        /// <summary>A shown main window with the settings filled in.</summary>
+        public static MainForm Settings(bool targeted = false, string baseyear = "2010", string attendance = "7")
         {
             MainForm form = new MainForm();
             form.Show();
@@ -67,6 +67,14 @@ namespace SocialProtectionTool.Tests
             Field<RadioButton>(form, "ben_yes").Checked = true;
             Field<RadioButton>(form, targeted ? "cash_target" : "cash_uni").Checked = true;
             Field<TextBox>(form, "attendance_box").Text = attendance;
+            return form;
+        }
+
+        /// <summary>A main window with the settings filled in and Start clicked.</summary>
+        public static MainForm Started(bool targeted = false)
+        {
+            MainForm form = Settings(targeted);
+            Click(form, "StartButton_Click");
             return form;
         }
 
