@@ -265,16 +265,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public void ExportToRtf(Stream stream)
         {
+            StringBuilder cells = new StringBuilder(@"\trowd");
+            int right = 0;
+            foreach (GridColumn column in VisibleColumns())
+            {
+                right += column.Column.Width * 15; // pixels to twips
+                cells.Append(@"\cellx").Append(right);
+            }
             StringBuilder rtf = new StringBuilder(@"{\rtf1\ansi\deff0{\fonttbl{\f0 Tahoma;}}");
             foreach (string[] line in VisibleText())
             {
-                rtf.Append(@"\trowd");
-                int right = 0;
-                foreach (GridColumn column in VisibleColumns())
-                {
-                    right += column.Column.Width * 15; // pixels to twips
-                    rtf.Append(@"\cellx").Append(right);
-                }
+                rtf.Append(cells);
                 foreach (string text in line) rtf.Append(@"\intbl ").Append(RtfText(text)).Append(@"\cell");
                 rtf.Append(@"\row").AppendLine();
             }
