@@ -122,7 +122,12 @@ namespace SocialProtectionTool
 			// A new list is started because Controls.Clear drops the old dynamic controls from the
 			// form; keeping the old list would make later updates write through detached controls.
 			this.dynamiccontrols = new ArrayList();
+			// The removed controls and the old container are released, since InitializeComponent
+			// makes new ones.
+			ArrayList oldcontrols = new ArrayList(this.Controls);
 			this.Controls.Clear();
+			foreach(Control control in oldcontrols) control.Dispose();
+			if(components != null) components.Dispose();
 
 			// The language object must exist before the controls are rebuilt and before any script
 			// calls AddTab, which reads its question table.
@@ -1178,7 +1183,9 @@ namespace SocialProtectionTool
 
 				if (saveFileDialog1.ShowDialog() == DialogResult.OK)
 				{
-					GetPropertiesRadioButtonValues();
+					// The scope answers are taken only while the settings panel shows them; a
+					// rebuilt form leaves its radio buttons unchecked.
+					if(this.SettingsPanel.Visible) GetPropertiesRadioButtonValues();
 					this.UpdateDataObjectForAllControls();
 
 					// Empty boxes leave the stored values unchanged, so a save made while the tab
@@ -1421,6 +1428,9 @@ namespace SocialProtectionTool
 					// cash_benefits_CheckedChanged enforces in the form. The cast assumes the key
 					// is present in every loaded file.
 					if((int)this.dataobject["basic_settings_56"]==1){this.dataobject["basic_settings_30_pre"]=0;}
+					// The shown controls belong to the previous data set and must not be bound to
+					// the loaded one; Reload below builds new ones.
+					this.dynamiccontrols = new ArrayList();
 					
 					this.SetPropertiesRadioButtons();
 					SetDataObjectForAllControls();

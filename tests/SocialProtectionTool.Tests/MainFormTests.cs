@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BelvaRio.DataHandler;
@@ -198,6 +199,51 @@ namespace SocialProtectionTool.Tests
             Ui.Click(form, "StartButton_Click");
             Assert.Equal(1, Ui.Field<DataStorage>(form, "dataobject")["basic_settings_56"]);
             Assert.True(Ui.Find<FloatNumberBox>(form, box => box.Id == "poverty_rate").Isvisible);
+        }
+
+        [Fact]
+        public void SaveAfterCalculatingWritesTheScopeAnswersWithoutTheResults()
+        {
+            MainForm form = Ui.Started();
+            Ui.Fill(form);
+            Ui.Click(form, "calc_Click");
+            string path = Path.Combine(Path.GetTempPath(), "spt-save-test.xml");
+            File.Delete(path);
+            Ui.ClickWithFile(form, "save_Click", path);
+            DataStorage saved = DataStorage.Load(path);
+            File.Delete(path);
+
+            Assert.Equal("Testland", saved.Name);
+            Assert.Equal(1000.0, saved["gdp"]);
+            Assert.Null(saved["result_costs"]);
+            // The settings panel was rebuilt by the calculation; its empty answers are not saved.
+            Assert.Equal(new object[] { 1, 1, 0, 1 }, new[] { "basic_settings_54", "basic_settings_55", "basic_settings_56", "basic_settings_30_pre" }.Select(key => saved[key]));
+        }
+
+        [Fact]
+        public void OpenShowsTheLoadedDataSetUntouchedByTheOneShownBefore()
+        {
+            DataStorage file = new DataStorage(2020, 2050, "Ben", "Otherland", "", 6);
+            file["basic_settings_54"] = 0;
+            file["basic_settings_55"] = 0;
+            file["basic_settings_56"] = 0;
+            file["basic_settings_30_pre"] = 0;
+            string path = Path.Combine(Path.GetTempPath(), "spt-open-test.xml");
+            file.Save(path);
+
+            MainForm form = Ui.Started();
+            Ui.Fill(form);
+            Ui.ClickWithFile(form, "openfile_Click", path);
+            File.Delete(path);
+
+            DataStorage opened = Ui.Field<DataStorage>(form, "dataobject");
+            Assert.Equal("Otherland", opened.Name);
+            Assert.Equal("Otherland", Ui.Field<Label>(form, "NameValueLbl").Text);
+            Assert.Equal(new[] { "Population", "Economy", "Benefits" }, Ui.TabTexts(form));
+            Assert.False(Ui.Find<FloatNumberBox>(form, box => box.Id == "edu_cost").Isvisible);
+            // The answers of the data set shown before are not written into the opened one.
+            Assert.Null(opened["admin_share"]);
+            Assert.Null(opened["basic_settings_14"]);
         }
 
         [Fact]

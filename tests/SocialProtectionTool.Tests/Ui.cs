@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using BelvaRio.DataHandler;
@@ -52,6 +53,27 @@ namespace SocialProtectionTool.Tests
             timer.Stop();
             timer.Dispose();
             return shown;
+        }
+
+        /// <summary>Runs the handler, answers its file dialog with the path and closes any message box.</summary>
+        public static void ClickWithFile(MainForm form, string handler, string path)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form open in new List<Form>(Application.OpenForms.Cast<Form>()))
+                {
+                    if (open is MainForm || !open.Visible) continue;
+                    ComboBox fileName = Find<ComboBox>(open, box => box.DropDownStyle == ComboBoxStyle.DropDown && box.GetType() == typeof(ComboBox));
+                    if (fileName == null) { open.Close(); continue; }
+                    fileName.Text = path;
+                    Find<Button>(open, button => button.Text == "Save" || button.Text == "Open").PerformClick();
+                }
+            };
+            timer.Start();
+            Click(form, handler);
+            timer.Stop();
+            timer.Dispose();
         }
 
         /// <summary>A shown main window with the settings filled in.</summary>
