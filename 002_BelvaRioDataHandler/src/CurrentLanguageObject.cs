@@ -86,22 +86,28 @@ namespace BelvaRio.DataHandler
 			}
 		}
 
+		private static XmlSerializer serializer;
+
 		/// <summary>
-		/// serializer for parsing
+		/// serializer for parsing, built once: each new serializer with overrides generates a new
+		/// assembly that is never unloaded
 		/// </summary>
 		private static XmlSerializer Serializer
 		{
 			get
 			{
-				// add items
+				if (serializer != null) return serializer;
+				// add items; the overrides replace the member's own attributes, so its array and
+				// item names are given again
 				XmlAttributes attr = new XmlAttributes();
+				attr.XmlArray = new XmlArrayAttribute("strings");
+				attr.XmlArrayItems.Add(new XmlArrayItemAttribute("question", typeof(Question)));
 
 				// register questions which are implemented now
 				// per language there can be only one question id
 				foreach (Type t in typeof(CurrentLanguageObject).Assembly.GetTypes())
 				{
-					// Every Question subclass gets an array item named by its full type name, but
-					// this attr is never put into the overrides that are passed on.
+					// Every Question subclass gets an array item named by its full type name.
 					if (t.IsSubclassOf(typeof(Question)))
 					{
 						attr.XmlArrayItems.Add(new XmlArrayItemAttribute(t.ToString(), t));
@@ -109,10 +115,11 @@ namespace BelvaRio.DataHandler
 				}
 				// regsiter some attributes
 				XmlAttributeOverrides easyq = new XmlAttributeOverrides();
+				easyq.Add(typeof(CurrentLanguageObject), "questions", attr);
 				// to parse the array with diverent questions, add them here
 				ArrayList ar = new ArrayList();
 
-				return new XmlSerializer(
+				return serializer = new XmlSerializer(
 							typeof(CurrentLanguageObject),
 							easyq,
 							ar.ToArray(typeof(System.Type)) as Type[],

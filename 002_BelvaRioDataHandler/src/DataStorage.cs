@@ -210,12 +210,10 @@ namespace BelvaRio.DataHandler
 			{
 				Items = nItems;
 				Serializer.Serialize(writer, this);
-				// This line sits inside try rather than finally, so if serialization throws, Items
-				// keeps the filtered copy without the temporary matrices.
-				Items = old;
 			}
 			finally
 			{
+				Items = old;
 				writer.Close();
 			}
         }
@@ -256,6 +254,8 @@ namespace BelvaRio.DataHandler
 			return (DataStorage)Serializer.Deserialize(reader);
 		}
 
+		private static System.Xml.Serialization.XmlSerializer serializer;
+
 		/// <summary>
 		/// initiate and retrieve serializer object
 		/// </summary>
@@ -264,11 +264,13 @@ namespace BelvaRio.DataHandler
 			
 			get
 			{
-				// A new serializer is built on every access. Root name, namespace and extra types
-				// must match between saving and loading, or files cannot be read back.
+				// The serializer is built once, since each one built with overrides generates an
+				// assembly that is never unloaded. Root name, namespace and extra types must match
+				// between saving and loading, or files cannot be read back.
+				if (serializer != null) return serializer;
 				System.Xml.Serialization.XmlAttributeOverrides mPartsAttributeOverrides = new XmlAttributeOverrides();
 				System.Xml.Serialization.XmlRootAttribute mPartsXmlRootAttr = new XmlRootAttribute("DataStorage");
-				return new XmlSerializer(typeof(DataStorage), mPartsAttributeOverrides, new Type[] { typeof(Row), typeof(Matrix) }, mPartsXmlRootAttr, "http://www.belvario.example/SPT");
+				return serializer = new XmlSerializer(typeof(DataStorage), mPartsAttributeOverrides, new Type[] { typeof(Row), typeof(Matrix) }, mPartsXmlRootAttr, "http://www.belvario.example/SPT");
 
 			}
 

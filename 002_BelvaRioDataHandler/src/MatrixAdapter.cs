@@ -108,7 +108,9 @@ namespace BelvaRio.DataHandler
 		/// </summary>
 		public void Add(Object row)
 		{
-			InnerList.Add((Row) row);
+			// Wrapped as the constructor does, with the question of the same index.
+			TableItem question = (TableItem)questions[InnerList.Count];
+			InnerList.Add(new RowAdapter((Row) row, getQuestion(question.Id), start, end, question.Start, question.Decimals));
 		}
 
 //#################################################################

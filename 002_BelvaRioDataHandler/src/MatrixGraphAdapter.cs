@@ -69,8 +69,7 @@ namespace BelvaRio.DataHandler
         public int Add(object value)
         {
             list.Add(value);
-            // Returns the new count, not the index of the added item as IList.Add usually does.
-            return list.Count;
+            return list.Count - 1;
         }
 
         public void Clear()

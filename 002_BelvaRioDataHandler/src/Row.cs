@@ -65,9 +65,7 @@ namespace BelvaRio.DataHandler
 		/// <param name="item">something to be converted</param>
 		public void Add(Object item)
 		{
-			// An unboxing cast, so only a boxed double is accepted; a boxed int or float throws
-			// InvalidCastException.
-			data.Add((double)item);
+			data.Add(Convert.ToDouble(item));
 		}
 
 		/// <summary>

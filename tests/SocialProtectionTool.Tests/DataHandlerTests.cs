@@ -14,6 +14,9 @@ namespace SocialProtectionTool.Tests
             data["gdp"] = 1000.5;
             Matrix population = new Matrix(2, 30);
             population[1][30] = 42.25;
+            Row counts = new Row();
+            counts.Add(3);
+            population.Add(counts);
             data["population"] = population;
             data.generateNewTmpMatrix("result_costs", 6);
             string path = Path.GetTempFileName();
@@ -29,6 +32,7 @@ namespace SocialProtectionTool.Tests
             Assert.Equal(1000.5, loaded["gdp"]);
             Assert.Equal(42.25, ((Matrix)loaded["population"])[1][30]);
             Assert.True(double.IsNaN(((Matrix)loaded["population"])[0][0]));
+            Assert.Equal(3.0, ((Matrix)loaded["population"])[2][0]);
             Assert.Null(loaded["result_costs"]);
             Assert.NotNull(data["result_costs"]);
         }
