@@ -100,7 +100,7 @@ namespace BelvaRio.Forms
                     foreach (Object tocheckidObject in this.visibleonradiobuttons.Keys)
                     {
                         tocheckid = (String)tocheckidObject;
-                        checka = (int)this.Dataobject[tocheckid];
+                        checka = (int)(this.Dataobject[tocheckid] ?? -1);
                         foreach (int checkbObject in (ArrayList)this.visibleonradiobuttons[tocheckid])
                         {
                             checkb = (int)checkbObject;
@@ -122,7 +122,7 @@ namespace BelvaRio.Forms
                     foreach (Object tocheckidObject in this.visibleonradiobuttons.Keys)
                     {
                         tocheckid = (String)tocheckidObject;
-                        checka = (int)this.Dataobject[tocheckid];
+                        checka = (int)(this.Dataobject[tocheckid] ?? -1);
                         foreach (int checkbObject in (ArrayList)this.visibleonradiobuttons[tocheckid])
                         {
                             checkb = (int)checkbObject;

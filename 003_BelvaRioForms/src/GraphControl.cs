@@ -60,7 +60,7 @@ namespace BelvaRio.Forms
 
 				foreach (var qid in visibleonradiobuttons.Keys)
 				{
-					var controlid = (int)Dataobject[(string)qid];
+					var controlid = (int)(Dataobject[(string)qid] ?? -1);
 					foreach (int value in (System.Collections.ArrayList)visibleonradiobuttons[qid])
 					{
 						if (value == controlid)
@@ -84,6 +84,12 @@ namespace BelvaRio.Forms
 			if (!isvisible)
 			{
 				this.Controls.Remove(intelligentChart);
+			}
+			else if (intelligentChart.Parent == null)
+			{
+				// A chart hidden by earlier answers comes back in its first place, above the spacer.
+				this.Controls.Add(intelligentChart);
+				this.Controls.SetChildIndex(intelligentChart, 0);
 			}
 		}
 

@@ -61,7 +61,7 @@ namespace BelvaRio.Forms
             {
                 foreach (string key in visibleonradiobuttons.Keys)
                 {
-                   int i = (int)Dataobject[key];
+                   int i = (int)(Dataobject[key] ?? -1);
                     foreach (int k in (System.Collections.ArrayList)visibleonradiobuttons[key])
                     {
                         if (k == i)

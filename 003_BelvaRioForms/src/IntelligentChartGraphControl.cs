@@ -212,7 +212,9 @@ namespace BelvaRio.Forms
             using (MemoryStream stream = new MemoryStream()) 
             {
                 this.chartControl1.ExportToImage(stream, ImageFormat.Bmp);
-                image = Image.FromStream(stream);
+                // Read from the start, and copied so that the picture outlives the stream.
+                stream.Seek(0, SeekOrigin.Begin);
+                image = new Bitmap(Image.FromStream(stream));
             }
             // The copied bitmap stays on the clipboard after the application closes.
             Clipboard.SetDataObject(new DataObject(DataFormats.Bitmap, image), true);

@@ -67,11 +67,12 @@ namespace BelvaRio.Forms
             // of each row.
             PropertyInfo pi = gridView1.GetType().GetProperty("ViewInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
             GridViewInfo vi = pi.GetValue(gridView1, null) as GridViewInfo;
+            using (Graphics graphics = this.CreateGraphics())
             for (int i = 0; i < gridView1.RowCount; ++i)
             {
                 // Row heights are summed so the grid shows every row without scrolling; 40 pixels
                 // leave room for the header, so three rows of 20 pixels give 100.
-                height += vi.CalcRowHeight(this.CreateGraphics(), i, 0);
+                height += vi.CalcRowHeight(graphics, i, 0);
             }
             GridControl1.Height = 40 + height;
 

@@ -76,7 +76,7 @@ namespace BelvaRio.Forms
 
                 foreach (var qid in visibleonradiobuttons.Keys)
                 {
-                    var controlid = (int)Dataobject[(string)qid];
+                    var controlid = (int)(Dataobject[(string)qid] ?? -1);
                     foreach (int value in (System.Collections.ArrayList)visibleonradiobuttons[qid])
                     {
                         if (value == controlid)
@@ -679,9 +679,8 @@ namespace BelvaRio.Forms
                             {
                                 this.InputDataHasError = true;
                             }
-                            // Each subquestion overwrites the error flag, so the flag reflects the
-                            // last subquestion checked before the error label is set.
-                            this.InputDataHasError = subbox.InputDataHasError;
+                            // An error of any subquestion stays for the whole question.
+                            this.InputDataHasError |= subbox.InputDataHasError;
                         }
                         else
                         {
@@ -692,7 +691,7 @@ namespace BelvaRio.Forms
                                 if (Dataobject[subradio.Id] != null && (int)Dataobject[subradio.Id] != subradio.Value) Dataobject.IsModified = true;
                                 Dataobject[subradio.Id] = subradio.Value;
                                 subradio.UpdateDataObject();
-                                this.InputDataHasError = subradio.InputDataHasError;
+                                this.InputDataHasError |= subradio.InputDataHasError;
                             }
                         }
                         if(InputDataHasError)

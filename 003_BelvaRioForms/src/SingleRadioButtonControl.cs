@@ -15,6 +15,10 @@ namespace BelvaRio.Forms
 		Hashtable rbvaluetable;
 		Panel panel1;
 		private Hashtable visibleonradiobuttons;
+		/// <summary>
+		/// The result of the last visibility check of InitializeComponent.
+		/// </summary>
+		private bool visible;
 		private Label errorLabel;
 		private FloatNumberBox box;
 
@@ -148,7 +152,9 @@ namespace BelvaRio.Forms
 		#region verification
 		public override void UpdateDataObject()
 		{
-			
+			// A question hidden by the visibility rules is neither stored nor checked, as in the
+			// other controls.
+			if (!this.visible) { InputDataHasError = false; return; }
 			// The value is stored even when it is -1, before the check.
 			this.Dataobject[this.Id] = this.Value;
 			// Cleared on every call, so answering removes an error label shown by an earlier call.
@@ -189,12 +195,12 @@ namespace BelvaRio.Forms
 		{
 			this.Controls.Clear();
 			
-			bool visible = false;
+			visible = false;
 			if(this.Dataobject != null && visibleonradiobuttons != null)
 			{
 				foreach(string key in visibleonradiobuttons.Keys)
 				{
-					int value = (int)this.Dataobject[key];
+					int value = (int)(this.Dataobject[key] ?? -1);
 				    foreach(int x in (ArrayList)visibleonradiobuttons[key])
                     {
 						if(x == value)

@@ -23,8 +23,8 @@ namespace BelvaRio.Forms
 		/// <summary>
 		/// Runs on every Dataobject assignment and decides only whether the chart stays. It stays
 		/// when there are no rules or no data, or when any rule key's stored int equals one of its
-		/// listed values. A removed chart is never added back here. Each rule key must hold an int,
-		/// because the value is unboxed directly.
+		/// listed values; an unanswered key matches none. A removed chart is added back once the
+		/// answers show it again.
 		/// </summary>
 		private void  InitializeComponent()
 		{
@@ -33,7 +33,7 @@ namespace BelvaRio.Forms
 			{
 				foreach(string key in visibleonradiobuttons.Keys)
 				{
-					int value = (int)this.Dataobject[key];
+					int value = (int)(this.Dataobject[key] ?? -1);
 					foreach(int x in (ArrayList)visibleonradiobuttons[key])
 					{
 						if(x == value)
@@ -53,6 +53,12 @@ namespace BelvaRio.Forms
 			if(visible == false)
 			{
 				this.Controls.Remove(this.intelligentChart);
+			}
+			else if(this.intelligentChart.Parent == null)
+			{
+				// A chart hidden by earlier answers comes back in its first place, above the spacer.
+				this.Controls.Add(this.intelligentChart);
+				this.Controls.SetChildIndex(this.intelligentChart, 0);
 			}
 		}
 		public override DataStorage Dataobject

@@ -23,8 +23,8 @@ namespace BelvaRio.Forms
 		
 		/// <summary>
 		/// Same rule as the chart: the grid stays when there are no rules or no data, or when any
-		/// rule key's stored int matches a listed value. Otherwise it is removed and never added
-		/// back here. Rule keys must hold ints.
+		/// rule key's stored int matches a listed value; an unanswered key matches none. Otherwise
+		/// it is removed, and added back once the answers show it again.
 		/// </summary>
 		private void  InitializeComponent()
 		{
@@ -34,7 +34,7 @@ namespace BelvaRio.Forms
 			{
 				foreach(string key in visibleonradiobuttons.Keys)
 				{
-					int value = (int)this.Dataobject[key];
+					int value = (int)(this.Dataobject[key] ?? -1);
 					foreach(int x in (ArrayList)visibleonradiobuttons[key])
 					{
 						if(x == value)
@@ -54,6 +54,12 @@ namespace BelvaRio.Forms
 			if(visible == false)
 			{
 				this.Controls.Remove(this.intelligentDataGrid1);
+			}
+			else if(this.intelligentDataGrid1.Parent == null)
+			{
+				// A grid hidden by earlier answers comes back in its first place, above the spacer.
+				this.Controls.Add(this.intelligentDataGrid1);
+				this.Controls.SetChildIndex(this.intelligentDataGrid1, 0);
 			}
 		}
 		public override DataStorage Dataobject

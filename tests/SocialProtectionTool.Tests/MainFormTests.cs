@@ -122,6 +122,21 @@ namespace SocialProtectionTool.Tests
             Assert.Null(Ui.Field<DataStorage>(form, "dataobject")["result_costs"]);
         }
 
+        [Theory]
+        [InlineData("")]
+        [InlineData("-5")]
+        public void CalculateWithAWrongSubquestionOfTheBenefitsCalculatesNothing(string childBenefit)
+        {
+            MainForm form = Ui.Started();
+            Ui.Fill(form);
+            RadioButtonControl benefits = Ui.Find<RadioButtonControl>(form);
+            Ui.Find<FloatNumberBox>(benefits, box => box.Id == "child_benefit").textBox.Text = childBenefit;
+
+            Assert.Contains("Calculation not yet possible", Ui.ClickAnswering(form, "calc_Click"));
+            Assert.True(Ui.Shows(benefits, "Please insert valid values for all subquestions."));
+            Assert.Null(Ui.Field<DataStorage>(form, "dataobject")["result_costs"]);
+        }
+
         [Fact]
         public void CalculateCostsAUniversalScheme()
         {
@@ -224,8 +239,6 @@ namespace SocialProtectionTool.Tests
         public void OpenShowsTheLoadedDataSetUntouchedByTheOneShownBefore()
         {
             DataStorage file = new DataStorage(2020, 2050, "Ben", "Otherland", "", 6);
-            file["basic_settings_54"] = 0;
-            file["basic_settings_55"] = 0;
             file["basic_settings_56"] = 0;
             file["basic_settings_30_pre"] = 0;
             string path = Path.Combine(Path.GetTempPath(), "spt-open-test.xml");
@@ -240,6 +253,7 @@ namespace SocialProtectionTool.Tests
             Assert.Equal("Otherland", opened.Name);
             Assert.Equal("Otherland", Ui.Field<Label>(form, "NameValueLbl").Text);
             Assert.Equal(new[] { "Population", "Economy", "Benefits" }, Ui.TabTexts(form));
+            // Education and health care, not answered in the file, are left out.
             Assert.False(Ui.Find<FloatNumberBox>(form, box => box.Id == "edu_cost").Isvisible);
             // The answers of the data set shown before are not written into the opened one.
             Assert.Null(opened["admin_share"]);
