@@ -91,6 +91,7 @@ namespace BelvaRio.Forms
         /// </summary>
         private void InitializeComponent()
         {
+            if (this.intelligentLabel1 != null) this.intelligentLabel1.Dispose();
             this.Controls.Clear();  
             this.intelligentLabel1 = new IntelligentLabel(this.Internationalization);
             this.SuspendLayout();

@@ -43,6 +43,8 @@ namespace BelvaRio.Forms
 			{
 				components.Dispose();
 			}
+			// The chart is disposed also while the answers keep it out of the controls.
+			if (disposing) this.intelligentChart.Dispose();
 			base.Dispose(disposing);
 		}
 

@@ -54,6 +54,7 @@ namespace BelvaRio.Forms
         /// </summary>
         private void InitializeComponent()
         {
+            if (this.intelligentLabel1 != null) this.intelligentLabel1.Dispose();
             this.Controls.Clear();   
             bool visible = false;
             //tarkastetaan, tuleeko kontrolli näkyviin vai ei

@@ -94,6 +94,7 @@ namespace BelvaRio.Forms
         {
             // Removing the old chart before building a new one keeps series from accumulating
             // across data or language changes.
+            if (this.chartControl1 != null) { this.chartControl1.Dispose(); this.context.Dispose(); }
             this.Controls.Clear();
             this.InitializeComponent();
             if (Dataobject != null) 

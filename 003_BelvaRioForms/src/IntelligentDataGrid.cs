@@ -143,6 +143,7 @@ namespace BelvaRio.Forms
 
         private void InitializeComponent()
         {
+            if (GridControl1 != null) { GridControl1.Dispose(); context.Dispose(); }
             Controls.Clear();
 
 
@@ -565,7 +566,7 @@ namespace BelvaRio.Forms
 
             form.ShowDialog();
 
-            // On an error the dialog is not disposed, and nothing is printed.
+            // On an error nothing is printed.
             if (form.DialogResult == DialogResult.OK)
             {
                 Boolean ok = true;
@@ -651,6 +652,7 @@ namespace BelvaRio.Forms
                 {
                     System.Windows.Forms.MessageBox.Show("Please insert only valid years between " + dataobject.StartYear + " and " + dataobject.StopYear);
                 }
+                form.Dispose();
             }
             else
             {

@@ -86,10 +86,11 @@ namespace BelvaRio.Forms
 		}
 		
 		/// <summary>
-		/// Every setter calls this, so each change discards the old Label and builds a new one.
+		/// Every setter calls this, so each change disposes the old Label and builds a new one.
 		/// </summary>
 		private void InitializeComponent()
 		{
+			if (this.label1 != null) this.label1.Dispose();
 			this.Controls.Clear();
 			//
 			// label1

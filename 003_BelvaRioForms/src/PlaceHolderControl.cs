@@ -113,6 +113,7 @@ namespace BelvaRio.Forms
 
         private void InitializeComponent()
         {
+            if (this.label1 != null) this.label1.Dispose();
             Controls.Clear();
             this.label1 = new System.Windows.Forms.Label();
             this.SuspendLayout();

@@ -92,6 +92,7 @@ namespace BelvaRio.Forms
         {
             // Each call discards the previous chart and builds a fresh one, so series from an
             // earlier data object or language never pile up.
+            if (this.chartControl1 != null) { this.chartControl1.Dispose(); this.context.Dispose(); }
             this.Controls.Clear();
             this.InitializeComponent();
             if (Dataobject != null) 

@@ -18,6 +18,8 @@ namespace BelvaRio.Forms
 			{
 				components.Dispose();
 			}
+			// The grid is disposed also while the answers keep it out of the controls.
+			if (disposing) this.intelligentDataGrid1.Dispose();
 			base.Dispose( disposing );
 		}
 		
