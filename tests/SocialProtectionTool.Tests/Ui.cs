@@ -34,40 +34,41 @@ namespace SocialProtectionTool.Tests
         public static string ClickAnswering(MainForm form, string handler)
         {
             string shown = null;
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
+            ClickWhile(form, handler, open =>
             {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open is MainForm || !open.Visible) continue;
-                    shown = open.Text;
-                    foreach (FieldInfo field in open.GetType().GetFields(Private))
-                        if (field.FieldType == typeof(string)) shown += "|" + field.GetValue(open);
-                    timer.Stop();
-                    open.Close();
-                    return;
-                }
-            };
-            timer.Start();
-            Click(form, handler);
-            timer.Stop();
-            timer.Dispose();
+                shown = open.Text;
+                foreach (FieldInfo field in open.GetType().GetFields(Private))
+                    if (field.FieldType == typeof(string)) shown += "|" + field.GetValue(open);
+                open.Close();
+                return true;
+            });
             return shown;
         }
 
         /// <summary>Runs the handler, answers its file dialog with the path and closes any message box.</summary>
         public static void ClickWithFile(MainForm form, string handler, string path)
         {
+            ClickWhile(form, handler, open =>
+            {
+                ComboBox fileName = Find<ComboBox>(open, box => box.DropDownStyle == ComboBoxStyle.DropDown && box.GetType() == typeof(ComboBox));
+                if (fileName == null) { open.Close(); return false; }
+                fileName.Text = path;
+                Find<Button>(open, button => button.Text == "Save" || button.Text == "Open").PerformClick();
+                return false;
+            });
+        }
+
+        /// <summary>Runs the handler while a timer hands each window that it opens to answer,
+        /// until answer gives true.</summary>
+        private static void ClickWhile(MainForm form, string handler, Func<Form, bool> answer)
+        {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
-                foreach (Form open in new List<Form>(Application.OpenForms.Cast<Form>()))
+                foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
                 {
                     if (open is MainForm || !open.Visible) continue;
-                    ComboBox fileName = Find<ComboBox>(open, box => box.DropDownStyle == ComboBoxStyle.DropDown && box.GetType() == typeof(ComboBox));
-                    if (fileName == null) { open.Close(); continue; }
-                    fileName.Text = path;
-                    Find<Button>(open, button => button.Text == "Save" || button.Text == "Open").PerformClick();
+                    if (answer(open)) { timer.Stop(); return; }
                 }
             };
             timer.Start();
