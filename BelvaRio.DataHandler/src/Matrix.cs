@@ -59,7 +59,7 @@ namespace BelvaRio.DataHandler
 
             set
             {
-                InnerList[i] = (Row)value;
+                InnerList[i] = value;
             }
 		}
 

@@ -121,7 +121,7 @@ namespace BelvaRio.DataHandler
         {
             get
             {
-                return (SingleItem)list[index];
+                return list[index];
             }
             set
             {

@@ -238,7 +238,7 @@ namespace BelvaRio.Forms
 
                             // Each nested entry must be a (string, int) tuple. For a repeated key
                             // only the first answer is kept.
-                            if (!questions.ContainsKey(((object)q[0]).ToString()))
+                            if (!questions.ContainsKey(q[0].ToString()))
                             {
                                 questions.Add((string)q[0], (int)q[1]);
                             }
@@ -307,7 +307,7 @@ namespace BelvaRio.Forms
 
                         // The key is tested through ToString but added through a string cast, so
                         // keys must be strings. For a duplicate key the first answer wins.
-                        if (!questions.ContainsKey(((object)q[0]).ToString()))
+                        if (!questions.ContainsKey(q[0].ToString()))
                         {
                             questions.Add((string)q[0], (int)q[1]);
                         }

@@ -103,7 +103,7 @@ namespace BelvaRio.Forms
                         checka = (int)(this.Dataobject[tocheckid] ?? -1);
                         foreach (int checkbObject in (ArrayList)this.visibleonradiobuttons[tocheckid])
                         {
-                            checkb = (int)checkbObject;
+                            checkb = checkbObject;
                             if (checkb == checka)
                             {
                                 this.isvisible = true;
@@ -125,7 +125,7 @@ namespace BelvaRio.Forms
                         checka = (int)(this.Dataobject[tocheckid] ?? -1);
                         foreach (int checkbObject in (ArrayList)this.visibleonradiobuttons[tocheckid])
                         {
-                            checkb = (int)checkbObject;
+                            checkb = checkbObject;
                             if (checkb == checka)
                             {
                                 this.isvisible = true;

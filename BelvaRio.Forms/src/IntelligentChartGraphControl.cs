@@ -99,8 +99,6 @@ namespace BelvaRio.Forms
             this.InitializeComponent();
             if (Dataobject != null) 
             {
-                int series = 0;
-                double max = 0.0;
                 foreach (GraphItem x in this.Items) 
                 {       
                     Hashtable visibleQuestions = x.Visibleonbuttons;
@@ -123,12 +121,6 @@ namespace BelvaRio.Forms
                     if (Dataobject[x.Table] != null && !hideYears.Contains(itemIndex)) 
                     {
                         Row row = ((Matrix)Dataobject[x.Table])[x.Row];
-                        for (int i = 0; i < row.Count; i++) 
-                        {
-                            // Every row cell must be a boxed double or the cast throws.
-                            if ((double)row[i] > max)
-                                max = (double)row[i];
-                        }
                         MatrixGraphAdapter graphAdapter = new MatrixGraphAdapter(row, Dataobject.StartYear, Dataobject.StopYear,this.internationalization_,x.Start);
                         Series seriesObject = new Series();
                         // The name comes from the current language's question table, so it follows
@@ -142,7 +134,6 @@ namespace BelvaRio.Forms
                         // Both scales are numerical, so years are placed by value and plotted as a
                         // line.
                         seriesObject.ValueScaleType = ScaleType.Numerical;
-                        ++series;
                         seriesObject.Label.Visible = false;
                         seriesObject.View = new LineSeriesView();
                         this.chartControl1.Series.Add(seriesObject);

@@ -287,7 +287,6 @@ namespace BelvaRio.Forms
                 // these markers or it stays on screen after the selection changes.
                 foreach (Control subq in tableLayoutPanel1.Controls)
                 {
-                    string controlname = subq.Name;
                     if (subq.Name.Contains("FloatNumberBox") || subq.Name.Contains("dyn_radio_")) //Boxes and sub radio buttons
                     {
                         controlstoremove.Add(subq);
@@ -311,7 +310,6 @@ namespace BelvaRio.Forms
                 {
                     var subdescriptions = ((System.Collections.ArrayList)rbvaluetable[Value]);
 
-                    Panel thispanel = new Panel();
                     foreach (var obj in subdescriptions)
                     {
                         var floatbox = obj as FloatNumberItem;
@@ -349,7 +347,6 @@ namespace BelvaRio.Forms
                 {
                     foreach (Control subq in tableLayoutPanel1.Controls)
                     {
-                        string controlname = subq.Name;
                         if (subq.Name.Contains("FloatNumberBox")) //Boxes and sub radio buttons
                         {
                             tableLayoutPanel1.Controls.Remove(subq);
@@ -410,7 +407,6 @@ namespace BelvaRio.Forms
                 {
                     foreach (Control subq in tableLayoutPanel1.Controls)
                     {
-                        string controlname = subq.Name;
                         if (subq.Name.Contains("dyn_radio_")) //Boxes and sub radio buttons
                         {
                             tableLayoutPanel1.Controls.Remove(subq);
@@ -428,7 +424,6 @@ namespace BelvaRio.Forms
                 ArrayList controlstoremove = new ArrayList();
                 foreach (Control subq in tableLayoutPanel1.Controls)
                 {
-                    string controlname = subq.Name;
                     if (subq.Name.Contains("FloatNumberBox") || subq.Name.Contains("dyn_radio_")) //Boxes and sub radio buttons
                     {
                         controlstoremove.Add(subq);
@@ -662,18 +657,13 @@ namespace BelvaRio.Forms
                         var subbox = subfield as FloatNumberBox;
                         if (subbox != null)
                         {
-                            // check if there subquestion is in visible mode or not
-                            bool temp = subbox.Isvisible;
-
                             // update the datastorage
                             if (subbox.textBox.Text != "")
                             {
                                 if (Dataobject[subbox.Id] != null && (double)Dataobject[subbox.Id] != double.Parse(subbox.textBox.Text)) Dataobject.IsModified = true;
                                 Dataobject[subbox.Id] = double.Parse(subbox.textBox.Text);
 
-                                bool temp2 = subbox.InputDataHasError;
                                 subbox.UpdateDataObject();
-                                temp2 = subbox.InputDataHasError;
                             }
                             else
                             {

@@ -97,8 +97,6 @@ namespace BelvaRio.Forms
             this.InitializeComponent();
             if (Dataobject != null) 
             {
-                int series = 0;
-                double max = 0.0;
                 foreach (GraphItem x in this.Items) 
                 {                                        
                     Hashtable visibleQuestions = x.Visibleonbuttons;
@@ -122,12 +120,6 @@ namespace BelvaRio.Forms
                     if (Dataobject[x.Table] != null && !hideYears.Contains(itemIndex)) 
                     {
                         Row row = ((Matrix)Dataobject[x.Table])[x.Row];
-                        for (int i = 0; i < row.Count; i++) 
-                        {
-                            // Every cell of the row must be a boxed double or this cast throws.
-                            if ((double)row[i] > max)
-                                max = (double)row[i];
-                        }
                         MatrixGraphAdapter graphAdapter = new MatrixGraphAdapter(row, Dataobject.StartYear, Dataobject.StopYear,this.internationalization_,x.Start);
                         Series seriesObject = new Series();
                         // The series name is looked up in the current language's question table,
@@ -139,7 +131,6 @@ namespace BelvaRio.Forms
 
                         // Year and Value are bound by name to members of the adapter's records.
                         seriesObject.ValueDataMembers.AddRange(new string[] { "Value" });
-                        ++series;
                         seriesObject.ArgumentScaleType = ScaleType.Numerical;
                         seriesObject.Label.Visible = false;
                         seriesObject.View = new StackedBarSeriesView();
@@ -173,8 +164,6 @@ namespace BelvaRio.Forms
             this.xyDiagram1.Padding.Left = 60;
             this.xyDiagram1.AxisY.NumericOptions.Format = DevExpress.XtraCharts.NumericFormat.Number;
             this.xyDiagram1.AxisY.NumericOptions.Precision = 0;
-            AxisRange range = this.xyDiagram1.AxisY.Range;
-
             this.chartControl1.Diagram = this.xyDiagram1;
             this.chartControl1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.chartControl1.Location = new System.Drawing.Point(0, 0);

@@ -736,7 +736,6 @@ namespace SocialProtectionTool
 				ctrlTabPage.SuspendLayout();
 				foreach(Control ctrl in ctrlTabPage.Controls)
 				{
-					String cName = ctrl.Name;
 					ctrl.SuspendLayout();
 				}
 			}
@@ -782,7 +781,6 @@ namespace SocialProtectionTool
 
 				foreach(Control ctrl in ctrlTabPage.Controls)
 				{
-					String cName = ctrl.Name;
 					ctrl.ResumeLayout(true);
 					ctrl.PerformLayout();
 				}
@@ -1012,7 +1010,7 @@ namespace SocialProtectionTool
 				// 2010 gives a stop year of 2040. save_Click keeps the same rule.
 				this.dataobject.StopYear = (baseyear+30);
 				this.dataobject.Author =  this.AuthorBox.Text;
-				this.dataobject.SchoolAttendance = (int)school_attendance;
+				this.dataobject.SchoolAttendance = school_attendance;
 				this.dataobject.Version = version.FullName;
 			
 			}
@@ -1286,9 +1284,6 @@ namespace SocialProtectionTool
 
 					LoadInitData("init_gui_calc");
 					
-					int simBreakLvl = 0;
-
-					// step 1 
 					PythonEngine python = new PythonEngine();
 					// The calculation script gets only the data set as the global "data" and the
 					// BelvaRio.DataHandler assembly; it has no access to the form.
@@ -1298,7 +1293,6 @@ namespace SocialProtectionTool
 					string dirname = Path.GetDirectoryName(loc);
 					string path1 = Path.Combine(dirname, ConfigurationSettings.AppSettings["init_calc"]);		
 					python.ExecuteFile(path1);
-					simBreakLvl+=1;
 
 					this.SetDataObjectForAllControls();
 					this.tabControl1.Visible = true;
