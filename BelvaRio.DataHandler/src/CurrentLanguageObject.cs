@@ -114,14 +114,14 @@ namespace BelvaRio.DataHandler
 					}
 				}
 				// regsiter some attributes
-				XmlAttributeOverrides easyq = new XmlAttributeOverrides();
-				easyq.Add(typeof(CurrentLanguageObject), "questions", attr);
+				XmlAttributeOverrides overrides = new XmlAttributeOverrides();
+				overrides.Add(typeof(CurrentLanguageObject), "questions", attr);
 				// to parse the array with diverent questions, add them here
 				ArrayList ar = new ArrayList();
 
 				return serializer = new XmlSerializer(
 							typeof(CurrentLanguageObject),
-							easyq,
+							overrides,
 							ar.ToArray(typeof(System.Type)) as Type[],
 							new XmlRootAttribute("currentlanguageobject"),	// note the small chars
 							"http://www.belvario.example/internationalization");  // and the namespace

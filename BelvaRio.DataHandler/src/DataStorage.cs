@@ -268,9 +268,9 @@ namespace BelvaRio.DataHandler
 				// assembly that is never unloaded. Root name, namespace and extra types must match
 				// between saving and loading, or files cannot be read back.
 				if (serializer != null) return serializer;
-				System.Xml.Serialization.XmlAttributeOverrides mPartsAttributeOverrides = new XmlAttributeOverrides();
-				System.Xml.Serialization.XmlRootAttribute mPartsXmlRootAttr = new XmlRootAttribute("DataStorage");
-				return serializer = new XmlSerializer(typeof(DataStorage), mPartsAttributeOverrides, new Type[] { typeof(Row), typeof(Matrix) }, mPartsXmlRootAttr, "http://www.belvario.example/SPT");
+				System.Xml.Serialization.XmlAttributeOverrides attributeOverrides = new XmlAttributeOverrides();
+				System.Xml.Serialization.XmlRootAttribute rootAttribute = new XmlRootAttribute("DataStorage");
+				return serializer = new XmlSerializer(typeof(DataStorage), attributeOverrides, new Type[] { typeof(Row), typeof(Matrix) }, rootAttribute, "http://www.belvario.example/SPT");
 
 			}
 

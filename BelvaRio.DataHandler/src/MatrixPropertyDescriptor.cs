@@ -44,21 +44,21 @@ namespace BelvaRio.DataHandler
         /// <param name="value">value to set</param>
         public override void SetValue(object component, object value)
         {
-            RowAdapter ma = component as RowAdapter;
-            if (ma != null)
+            RowAdapter rowAdapter = component as RowAdapter;
+            if (rowAdapter != null)
             {
                 // The question column is matched by the name " "; it must stay equal to the name
                 // used in MatrixAdapter.GetItemProperties.
                 if (this.Name == " ")
-                    ma.Question = (string)value;
+                    rowAdapter.Question = (string)value;
 
                 int counter = 0;
                 // Column name is matched to a year; counter maps year Start+k to cell k, e.g.
                 // Start 2010, column "2013" gives cell 3.
-                for (int i = ma.Start; i <= ma.End; i++)
+                for (int i = rowAdapter.Start; i <= rowAdapter.End; i++)
                 {
                     if (this.Name == i.ToString())
-                        ma.Row[counter] = (double)value;
+                        rowAdapter.Row[counter] = (double)value;
                     counter++;
                 }
 
@@ -71,7 +71,7 @@ namespace BelvaRio.DataHandler
         ///<returns></returns>
         public override object GetValue(object component)
         {
-            RowAdapter ma = component as RowAdapter;
+            RowAdapter rowAdapter = component as RowAdapter;
 			// en-US with zero decimals formats whole numbers with group separators, e.g. 12345.6
 			// gives "12,346".
 			System.Globalization.NumberFormatInfo n = new System.Globalization.CultureInfo("en-US", false).NumberFormat;
@@ -79,24 +79,24 @@ namespace BelvaRio.DataHandler
 			n.CurrencyDecimalDigits = 0;
 			n.NumberDecimalDigits = 0;
 
-			if (ma != null)
+			if (rowAdapter != null)
             {
                 if (this.Name == " ")
-                    return ma.Question;
+                    return rowAdapter.Question;
 
-				if (ma.Decimals == 0)
+				if (rowAdapter.Decimals == 0)
 				{
 					int counter = 0;
-					for (int i = ma.Start; i <= ma.End; i++)
+					for (int i = rowAdapter.Start; i <= rowAdapter.End; i++)
 					{
 						if (this.Name == i.ToString())
 						{
 							// Years before Start + Startyear, and values at or below -1e308, show
 							// " - ". NaN fails the comparison and also shows " - ".
-							if (i >= ma.Start + ma.Startyear && ma.Row[counter] > -1e+308)
+							if (i >= rowAdapter.Start + rowAdapter.Startyear && rowAdapter.Row[counter] > -1e+308)
 							{
 								// Round before Floor, so 2.5 rounds to even (2) and 3.5 gives 4.
-								long val = (long)Math.Floor(Math.Round(ma.Row[counter], 0));
+								long val = (long)Math.Floor(Math.Round(rowAdapter.Row[counter], 0));
 								return val.ToString("N", n);
 							}
 							else
@@ -110,13 +110,13 @@ namespace BelvaRio.DataHandler
 				else
 				{
 					int counter = 0;
-					for (int i = ma.Start; i <= ma.End; i++)
+					for (int i = rowAdapter.Start; i <= rowAdapter.End; i++)
 					{
 						if (this.Name == i.ToString())
 						{
-							if (i >= ma.Start + ma.Startyear && ma.Row[counter] > -1e+308)
+							if (i >= rowAdapter.Start + rowAdapter.Startyear && rowAdapter.Row[counter] > -1e+308)
 							{
-								return Math.Round(ma.Row[counter], ma.Decimals);
+								return Math.Round(rowAdapter.Row[counter], rowAdapter.Decimals);
 							}
 							else
 							{

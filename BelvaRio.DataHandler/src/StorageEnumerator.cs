@@ -8,22 +8,22 @@ namespace BelvaRio.DataHandler
     /// </summary>
     public class StorageEnumerator : IEnumerator
     {
-        private IDictionaryEnumerator adpatedEnumerator;
+        private IDictionaryEnumerator adaptedEnumerator;
 
         public StorageEnumerator(IDictionaryEnumerator enumerator)
         {
-            this.adpatedEnumerator = enumerator;
+            this.adaptedEnumerator = enumerator;
         }
 
         #region IEnumerator Members
 
         public bool MoveNext()
         {
-            return adpatedEnumerator.MoveNext();
+            return adaptedEnumerator.MoveNext();
         }
 		public void Reset()
 		{
-			adpatedEnumerator.Reset();
+			adaptedEnumerator.Reset();
         }
         public object Current
         {
@@ -31,7 +31,7 @@ namespace BelvaRio.DataHandler
 			{
 				// Each step builds a new StorageItem from the current key and value, so changing
 				// the returned item does not change the table.
-				return new StorageItem((string)adpatedEnumerator.Key, adpatedEnumerator.Value);
+				return new StorageItem((string)adaptedEnumerator.Key, adaptedEnumerator.Value);
 			}
 		}
 

@@ -91,7 +91,7 @@ namespace BelvaRio.Forms
             this.Controls.Clear();
             this.isvisible = false;
             String tocheckid;
-            int checka, checkb;
+            int answer;
             if (this.Dataobject != null & this.visibleonradiobuttons != null)
             {
                 if (andlike == false)
@@ -100,11 +100,10 @@ namespace BelvaRio.Forms
                     foreach (Object tocheckidObject in this.visibleonradiobuttons.Keys)
                     {
                         tocheckid = (String)tocheckidObject;
-                        checka = (int)(this.Dataobject[tocheckid] ?? -1);
-                        foreach (int checkbObject in (ArrayList)this.visibleonradiobuttons[tocheckid])
+                        answer = (int)(this.Dataobject[tocheckid] ?? -1);
+                        foreach (int listed in (ArrayList)this.visibleonradiobuttons[tocheckid])
                         {
-                            checkb = checkbObject;
-                            if (checkb == checka)
+                            if (listed == answer)
                             {
                                 this.isvisible = true;
                                 break;
@@ -122,11 +121,10 @@ namespace BelvaRio.Forms
                     foreach (Object tocheckidObject in this.visibleonradiobuttons.Keys)
                     {
                         tocheckid = (String)tocheckidObject;
-                        checka = (int)(this.Dataobject[tocheckid] ?? -1);
-                        foreach (int checkbObject in (ArrayList)this.visibleonradiobuttons[tocheckid])
+                        answer = (int)(this.Dataobject[tocheckid] ?? -1);
+                        foreach (int listed in (ArrayList)this.visibleonradiobuttons[tocheckid])
                         {
-                            checkb = checkbObject;
-                            if (checkb == checka)
+                            if (listed == answer)
                             {
                                 this.isvisible = true;
                             }

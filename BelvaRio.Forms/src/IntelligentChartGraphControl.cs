@@ -103,7 +103,7 @@ namespace BelvaRio.Forms
                 {       
                     Hashtable visibleQuestions = x.Visibleonbuttons;
                     int itemIndex = 0;
-                    ArrayList hideYears = new ArrayList();
+                    ArrayList hiddenItems = new ArrayList();
                     if (visibleQuestions.Count > 0)
                         foreach (string key in visibleQuestions.Keys) 
                         {
@@ -113,12 +113,12 @@ namespace BelvaRio.Forms
                             if (Dataobject[key] != null 
                                 && (int)Dataobject[key] != (int)visibleQuestions[key]) 
                             {
-                                hideYears.Add(itemIndex);
+                                hiddenItems.Add(itemIndex);
                                 break;
                             }
                         }
                     // Tables not yet stored produce no series.
-                    if (Dataobject[x.Table] != null && !hideYears.Contains(itemIndex)) 
+                    if (Dataobject[x.Table] != null && !hiddenItems.Contains(itemIndex)) 
                     {
                         Row row = ((Matrix)Dataobject[x.Table])[x.Row];
                         MatrixGraphAdapter graphAdapter = new MatrixGraphAdapter(row, Dataobject.StartYear, Dataobject.StopYear,this.internationalization_,x.Start);

@@ -261,14 +261,14 @@ namespace BelvaRio.Forms
                     ++visibilityIndex;
                 }
                 Matrix visibleMatrix=new Matrix();
-                int actiIndex = 0;
+                int rowIndex = 0;
                 foreach (Row row in matrix.Rows)
                 {
-                    if (!invisibleIndex.Contains(actiIndex))
+                    if (!invisibleIndex.Contains(rowIndex))
                     {
                         visibleMatrix.Add(row);
                     }
-                    ++actiIndex;
+                    ++rowIndex;
                 }
 
                 MatrixAdapter adap = new MatrixAdapter(visibleMatrix, visibleQuestions, dataobject.StartYear, dataobject.StopYear, internationalization_);
@@ -386,7 +386,7 @@ namespace BelvaRio.Forms
                  reduced = reduced.Replace("\n", " ");
                  gridView1.SetRowCellValue(i, col,reduced);
              }
-            string stri=this.ConvertGridToText();
+            string text=this.ConvertGridToText();
              for (int i = 0; i < rowCount; ++i)
              {
                  
@@ -394,8 +394,8 @@ namespace BelvaRio.Forms
                  gridView1.SetRowCellValue(i, col,retArr[i]);
              }
 
-             dObj.SetData(DataFormats.Text, stri);
-            dObj.SetData(DataFormats.CommaSeparatedValue, stri);
+             dObj.SetData(DataFormats.Text, text);
+            dObj.SetData(DataFormats.CommaSeparatedValue, text);
             
             
             // RTF is exported after the restore, so it keeps the original line breaks.

@@ -326,9 +326,9 @@ namespace BelvaRio.Forms
                             
                             // A storage entry keyed by the subquestion id is added before the box
                             // writes its value, so the box has a slot in the data object.
-                            StorageItem floatstoarge = new StorageItem();
-                            floatstoarge.Key = floatbox.Id;
-                            Dataobject.Items.Add(floatstoarge);
+                            StorageItem storageitem = new StorageItem();
+                            storageitem.Key = floatbox.Id;
+                            Dataobject.Items.Add(storageitem);
 
                             tableLayoutPanel1.SetColumnSpan(box, 2);
                             // 2 is the column, numberofbuttons+subcounter is the row where the fnbox will be added.
@@ -394,9 +394,9 @@ namespace BelvaRio.Forms
 
                     subcontrols.Add(box);
 
-                    StorageItem floatstoarge = new StorageItem();
-                    floatstoarge.Key = id;
-                    Dataobject.Items.Add(floatstoarge);
+                    StorageItem storageitem = new StorageItem();
+                    storageitem.Key = id;
+                    Dataobject.Items.Add(storageitem);
 
                     box.UpdateDataObject();
 

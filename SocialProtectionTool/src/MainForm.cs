@@ -1200,8 +1200,8 @@ namespace SocialProtectionTool
 					}
 					if(this.attendance_box.Text != "")
 					{
-						int school_attandance = int.Parse(this.attendance_box.Text);
-						this.dataobject.SchoolAttendance = school_attandance;
+						int school_attendance = int.Parse(this.attendance_box.Text);
+						this.dataobject.SchoolAttendance = school_attendance;
 					}
 					this.dataobject.Save(saveFileDialog1.FileName);
 					// The modified flag is cleared only after a successful save; any exception,
@@ -1315,7 +1315,7 @@ namespace SocialProtectionTool
 					MessageBox.Show(" Calculation not yet possible.\n Please enter correctly every value of current dataset.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
 		}
-		catch (IronPython.Runtime.Exceptions.PythonRuntimeErrorException PopulationException)
+		catch (IronPython.Runtime.Exceptions.PythonRuntimeErrorException runtimeError)
 		{
 			this.menuItem4.Visible = true;
 			this.menuItem5.Visible = true;
@@ -1326,9 +1326,9 @@ namespace SocialProtectionTool
 			string msg = "Error by calculation \n";
 			// Only the first entry of the exception's Data dictionary is shown; the loop breaks
 			// after one value.
-			foreach (string entry in PopulationException.Data.Keys) 
+			foreach (string entry in runtimeError.Data.Keys) 
 			{
-				msg += PopulationException.Data[entry].ToString();
+				msg += runtimeError.Data[entry].ToString();
 				break;
 			}
 	
